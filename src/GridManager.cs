@@ -31,6 +31,7 @@ public class GridManager : MonoBehaviour {
 
     void Awake() {
         grid = GetComponent<GridLayoutGroup>();
+        AdController.videoAdListener = onVideoAdCompleted;
         // The first grid is built two seconds after Awake, not immediately.
         Invoke("createStartingGrid", 2.0f);
     }
@@ -81,6 +82,8 @@ public class GridManager : MonoBehaviour {
             DressUpItem gridItem = GameObject.Instantiate(GridItemPrefab) as DressUpItem;
             gridItem.itemIndex = itemIndex;
             gridItem.itemType = itemType;
+            gridItem.isLocked = isDressUpTypeLocked(itemType, itemIndex);
+            gridItem.transform.FindChild("lock").gameObject.SetActive(gridItem.isLocked);
 
             gridItem.GetComponent<Image>().sprite = sprite;
 
@@ -156,6 +159,7 @@ public class GridManager : MonoBehaviour {
     public void OnClickGridItem(GameObject gameobject) {
 
         DressUpItem dressupItem = gameobject.GetComponent<DressUpItem>();
+        dressupToUnclock = dressupItem;
 
         character.changeDressUpItem(dressupItem);
     }

@@ -34,6 +34,7 @@ public class UnlockItemDialgoue : MonoBehaviour {
 
 	public void OnClickWatchAVideoAd()
 	{
+		AdController.ShowVideoAd();
 		CloseSelf();
 	}
 
