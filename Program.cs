@@ -48,13 +48,21 @@ public static class Program {
 	public static void Tap(string tap)
 	{
 		if(tap == "watch")
+		{
 			dialog.OnClickWatchAVideoAd();
+		}
 		else if(tap == "close")
+		{
 			dialog.CloseSelf();
+		}
 		else if(int.TryParse(tap, out int place))
+		{
 			grid.transform.Cast<Transform>().ElementAt(place).GetComponent<Button>().onClick.Invoke();
+		}
 		else
+		{
 			grid.OnClickGridSideItem(tap);
+		}
 		Time.Advance(1);
 	}
 
