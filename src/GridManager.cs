@@ -113,7 +113,7 @@ public class GridManager : MonoBehaviour {
         gridRect.sizeDelta = new Vector2(150, (itemIndex * imageHeight) + (spacing * (itemIndex - 1)));
 
         //Refresh Scrollbar
-        scrollRect.horizontalNormalizedPosition = 1;
+        scrollRect.verticalNormalizedPosition = 1;
         // The list starts moving downward at 3500 units per second.
         scrollRect.velocity = new Vector2(0, -1) * 3500;
     }

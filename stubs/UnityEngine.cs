@@ -171,7 +171,7 @@ namespace UnityEngine.UI {
 	}
 
 	public class ScrollRect : Component {
-		public float horizontalNormalizedPosition;
+		public float verticalNormalizedPosition;
 		public Vector2 velocity;
 	}
 }

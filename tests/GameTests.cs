@@ -51,7 +51,9 @@ public class GameTests {
 	public void SideButtonBuildsItsCategory()
 	{
 		Heard();
+		grid.scrollRect.verticalNormalizedPosition = 0;
 		Tap("GlassesButton");
+		Equal(1, grid.scrollRect.verticalNormalizedPosition);
 		Equal("glasses0 glasses1 glasses2", Sprites());
 		int height = Constants.DRESSUP_ITEM_IMAGE_HEIGHTS[2], spacing = Constants.GRID_SPACING[2];
 		GridLayoutGroup layout = grid.GetComponent<GridLayoutGroup>();
