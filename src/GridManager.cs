@@ -57,8 +57,7 @@ public class GridManager : MonoBehaviour {
         int gridIndex = (int)itemType;
 
         //Remove old items
-        Transform transform = grid.transform;
-        foreach (Transform child in transform)
+        foreach (Transform child in grid.transform)
         {
              Destroy(child.gameObject);
         }
@@ -79,7 +78,7 @@ public class GridManager : MonoBehaviour {
         foreach(Sprite sprite in dressUpSprites)
         {
             //Instantiates a GridItem
-            DressUpItem gridItem = GameObject.Instantiate(GridItemPrefab) as DressUpItem;
+            DressUpItem gridItem = GameObject.Instantiate(GridItemPrefab);
             gridItem.itemIndex = itemIndex;
             gridItem.itemType = itemType;
             gridItem.isLocked = isDressUpTypeLocked(itemType, itemIndex);
